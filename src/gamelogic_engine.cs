@@ -153,10 +153,9 @@ public class gamelogic_engine : MonoBehaviour
 	{		
 		GUI.skin = ads_skin;
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), game_bg);
-		// Color channels are 0 to 1, so 50 and 255 both clamp to full opacity.
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 50);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 50 / 255f);
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), txt_bg);
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 255);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 1);
 
 
 		GUI.DrawTexture (new Rect (Screen.width * 180f / 800f, Screen.height * 20f / 480f, Screen.width * txt_exit_text.width / 800f, Screen.height * txt_exit_text.height / 480f), txt_exit_text);
