@@ -232,21 +232,21 @@ public class gamelogic_engine : MonoBehaviour
 
 	// ---------------------------swipe more games-------------
 
-	int temp;
+	int swipe_counter;
 	void SwipeTexture ()
 	{
 		if (is_show_prompt) {
 			// Swaps the more-games texture every 30 frames: frames 0 to 29 show download_games, 30
 			// onwards more_games, and the count wraps after passing 50.
-			if (temp >= 30) {
+			if (swipe_counter >= 30) {
 				games = more_games;
-			} else if (temp < 30) {
+			} else if (swipe_counter < 30) {
 				games = download_games;
 			}
-			if (temp > 50) {
-				temp = 0;
+			if (swipe_counter > 50) {
+				swipe_counter = 0;
 			}
-			temp++;
+			swipe_counter++;
 		}
 	}
 
