@@ -162,10 +162,10 @@ public class gamelogic_engine : MonoBehaviour
 		
 		// Button size is the texture size plus _size percent, scaled by screen width over 800;
 		// with _size 15 a 100 px texture on a 1600 px wide screen draws 230 px wide.
-		GUI.DrawTexture (new Rect (Screen.width * 5f / 800f, Screen.height * 255f / 480f, Screen.width * ((float)txt_exit.width + _size * (float)txt_exit.width / 100) / 800, Screen.width * ((float)txt_exit.height + _size * (float)txt_exit.height / 100) / 800), txt_exit);		
+		GUI.DrawTexture (new Rect (Screen.width * 5f / 800f, Screen.height * 255f / 480f, Screen.width * (txt_exit.width + _size * txt_exit.width / 100) / 800, Screen.width * (txt_exit.height + _size * txt_exit.height / 100) / 800), txt_exit);		
 		// The button repeats the texture's rect with an empty label, so the drawn image acts as
 		// the click area.
-		if (GUI.Button (new Rect (Screen.width * 5f / 800f, Screen.height * 255f / 480f, Screen.width * ((float)txt_exit.width + _size * (float)txt_exit.width / 100) / 800, Screen.width * ((float)txt_exit.height + _size * (float)txt_exit.height / 100) / 800), string.Empty)) {
+		if (GUI.Button (new Rect (Screen.width * 5f / 800f, Screen.height * 255f / 480f, Screen.width * (txt_exit.width + _size * txt_exit.width / 100) / 800, Screen.width * (txt_exit.height + _size * txt_exit.height / 100) / 800), string.Empty)) {
 			// Closing the prompt and flagging the menu active happen before the host exit call.
 			is_show_prompt = false;
 			is_active_menu = true;
@@ -175,21 +175,21 @@ public class gamelogic_engine : MonoBehaviour
 			}
 		}
 
-		GUI.DrawTexture (new Rect (Screen.width * 300f / 800f, Screen.height * 260f / 480f, Screen.width * ((float)_txt_rateus.width + _size * (float)_txt_rateus.width / 100) / 800, Screen.width * ((float)_txt_rateus.height + _size * (float)_txt_rateus.height / 100) / 800), _txt_rateus);
-		if (GUI.Button (new Rect (Screen.width * 300f / 800f, Screen.height * 260f / 480f, Screen.width * ((float)_txt_rateus.width + _size * (float)_txt_rateus.width / 100) / 800, Screen.width * ((float)_txt_rateus.height + _size * (float)_txt_rateus.height / 100) / 800), string.Empty)) {
+		GUI.DrawTexture (new Rect (Screen.width * 300f / 800f, Screen.height * 260f / 480f, Screen.width * (_txt_rateus.width + _size * _txt_rateus.width / 100) / 800, Screen.width * (_txt_rateus.height + _size * _txt_rateus.height / 100) / 800), _txt_rateus);
+		if (GUI.Button (new Rect (Screen.width * 300f / 800f, Screen.height * 260f / 480f, Screen.width * (_txt_rateus.width + _size * _txt_rateus.width / 100) / 800, Screen.width * (_txt_rateus.height + _size * _txt_rateus.height / 100) / 800), string.Empty)) {
 			Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.sampleapp");
 		}
 
 
-		GUI.DrawTexture (new Rect (Screen.width * 640f / 800f, Screen.height * 260f / 480f, Screen.width * ((float)txt_back.width + _size * (float)txt_back.width / 100) / 800, Screen.width * ((float)txt_back.height + _size * (float)txt_back.height / 100) / 800), txt_back);		
-		if (GUI.Button (new Rect (Screen.width * 640f / 800f, Screen.height * 260f / 480f, Screen.width * ((float)txt_back.width + _size * (float)txt_back.width / 100) / 800, Screen.width * ((float)txt_back.height + _size * (float)txt_back.height / 100) / 800), string.Empty)) {
+		GUI.DrawTexture (new Rect (Screen.width * 640f / 800f, Screen.height * 260f / 480f, Screen.width * (txt_back.width + _size * txt_back.width / 100) / 800, Screen.width * (txt_back.height + _size * txt_back.height / 100) / 800), txt_back);		
+		if (GUI.Button (new Rect (Screen.width * 640f / 800f, Screen.height * 260f / 480f, Screen.width * (txt_back.width + _size * txt_back.width / 100) / 800, Screen.width * (txt_back.height + _size * txt_back.height / 100) / 800), string.Empty)) {
 			is_show_prompt = false;
 			is_active_menu = true;
 		}
 
 
-		GUI.DrawTexture (new Rect (Screen.width * 290f / 800f, Screen.height * 360f / 480f, Screen.width * ((float)games.width + _size * (float)games.width / 100) / 800, Screen.width * ((float)games.height + _size * (float)games.height / 100) / 800), games);		
-		if (GUI.Button (new Rect (Screen.width * 290f / 800f, Screen.height * 360f / 480f, Screen.width * ((float)games.width + _size * (float)games.width / 100) / 800, Screen.width * ((float)games.height + _size * (float)games.height / 100) / 800), string.Empty)) {
+		GUI.DrawTexture (new Rect (Screen.width * 290f / 800f, Screen.height * 360f / 480f, Screen.width * (games.width + _size * games.width / 100) / 800, Screen.width * (games.height + _size * games.height / 100) / 800), games);		
+		if (GUI.Button (new Rect (Screen.width * 290f / 800f, Screen.height * 360f / 480f, Screen.width * (games.width + _size * games.width / 100) / 800, Screen.width * (games.height + _size * games.height / 100) / 800), string.Empty)) {
 			Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Studio");
 		}
 
